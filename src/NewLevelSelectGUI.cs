@@ -16,6 +16,11 @@ public class newLevelSelectGUI : UnityEngine.MonoBehaviour
         this.positions = new UnityEngine.Vector2[17];
     }
 
+    public virtual void Awake()
+    {
+        this.Main();
+    }
+
     /// <summary>
     /// Level 1 uses the scene's own btn, and levels 2 to 16 are clones of it. Setup is x 1 for
     /// unlocked, y stars, z level number. Locked levels get all zeros.

@@ -8,6 +8,11 @@ using UnityEngine;
  public string message ;
  public  Rect labelRect= new Rect( 0 ,0 , 200 , 400 )  ;
  
+ public virtual void Awake ()
+ {
+ 	Main();
+ }
+
  public virtual void OnGUI ()
  {
 
@@ -24,7 +29,7 @@ using UnityEngine;
 
 
  /// <summary>
- /// Main is not a Unity message, so the message is only built if something calls Main.
+ /// Builds the message; Awake calls it when the script wakes.
  /// </summary>
  public virtual void Main ()
  {

@@ -52,6 +52,7 @@ public class chiManager : MonoBehaviour
 		// Casting 0.5 to int yields 0.
 		chiScaleModifier = (int) f1;
 		gather = true;
+		activePieces = new UnityScript.Lang.Array();
 		baseSpeed = 8f;
 		chiStatUpgrade = true;
 	}

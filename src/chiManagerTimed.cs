@@ -12,7 +12,7 @@ public class chiManagerTimed : MonoBehaviour {
 	public Material chiLimitMatWhite;
 	public Material chiLimitMatRed;
 	public UnityScript.Lang.Array pieces;
-	public UnityScript.Lang.Array activePieces;
+	public UnityScript.Lang.Array activePieces = new UnityScript.Lang.Array();
 	public float vel = 1f;
 	private Transform piece;
 	private bool chiPulsing = false;

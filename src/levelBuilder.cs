@@ -56,6 +56,7 @@ public partial class levelBuilder : UnityEngine.MonoBehaviour
         UnityScript.Lang.Array arc;
         arc = new UnityScript.Lang.Array();
         this.StringToLevel(lvl);
+        this.gameManager.numOfColumns = levelBuilder.numOfColumns;
         // Column x positions: a single column sits at 0. Otherwise column 0 is at 1.11, column 1
         // at -1.11 and column 2 at 0.
         if (levelBuilder.numOfColumns == 1)

@@ -20,6 +20,11 @@ public class levelData : UnityEngine.MonoBehaviour
         this.currentLevel = System.String.Empty;
     }
 
+    public virtual void Awake()
+    {
+        this.Main();
+    }
+
     public virtual void Start()
     {
         UnityEngine.Object.DontDestroyOnLoad(this.gameObject);

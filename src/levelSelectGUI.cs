@@ -17,6 +17,11 @@ public class levelSelectGUI : MonoBehaviour
 	public GameObject levelData;
 
 
+	public virtual void Awake ()
+	{
+		Main();
+	}
+
 	public virtual void Start ()
 	{
 		levelData.SendMessage("SetUpLevelSelectScreen");
@@ -89,7 +94,7 @@ public class levelSelectGUI : MonoBehaviour
 
 
 	/// <summary>
-	/// Button rectangles fill only if Main is called; rows hold five, five, three and three levels,
+	/// Button rectangles are filled by Awake through Main; rows hold five, five, three and three levels,
 	/// stepping 82 pixels across and 79 down.
 	/// </summary>
 	public virtual void Main ()

@@ -8,10 +8,15 @@ public class levelWinScript : MonoBehaviour
 	private float[] pos = new float[4] ;
 	
 	
+	public virtual void Awake ()
+	{
+		Main();
+	}
+
 	public virtual void Layout(int stars  )
 	{
 
- 		// stars must be zero to three to index pos; pos is filled only when Main runs.
+ 		// stars must be zero to three to index pos; Awake fills pos through Main.
  		float newPos = pos[stars]  ;
  		Vector3 p = highlight.transform.position ;
  		p.y = newPos ;

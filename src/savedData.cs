@@ -200,7 +200,7 @@ public class savedData : MonoBehaviour
             float a = 0;
             float b = 0;
             float c = 0;
-            for (int i = 1; i <= savedData.levelsUnlocked; i++)
+            for (int i = 1; i < savedData.levelsUnlocked; i++)
             {
                 starStr = string.Empty;
                 starStr = starStr + starsEarned[i];
@@ -304,7 +304,7 @@ public class savedData : MonoBehaviour
         int a = 0;
         int b = 0;
         int c = 0;
-        for (int i = 1; i <= savedData.levelsUnlocked; i++)
+        for (int i = 1; i < savedData.levelsUnlocked; i++)
         {
             starStr = string.Empty;
             starStr = starStr + starsEarned[i];
