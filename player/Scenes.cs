@@ -43,7 +43,7 @@ public static class Scenes
 
     private static GUIText Text(string name, GameObject parent = null) => Add<GUIText>(Obj(name, 0.5f, 0.5f, 0, parent));
 
-    private static AudioSource Sound(GameObject go, string clip = null) => Add<AudioSource>(go, a => a.clip = clip == null ? null : Art<AudioClip>(clip));
+    private static AudioSource Sound(GameObject go, string clip, bool loop = false) => Add<AudioSource>(go, a => { a.clip = Art<AudioClip>(clip); a.loop = loop; });
 
     private static AudioClip[] Clips(params string[] names) => Array.ConvertAll(names, Art<AudioClip>);
 
@@ -64,7 +64,7 @@ public static class Scenes
         Add<iTweenPath>(Obj("chiToPath"), p => { p.pathName = "chiToPath"; p.nodes = new[] { new Vector3(-2, 1, 0), new Vector3(0, 2, 0), new Vector3(2, 1, 0) }; });
         GameObject chi = Shape("menuChi", 0, 1, 0);
         Add<chiPathMover>(chi);
-        Add<rotateAround>(Shape("menuOrbiter", 1, 1, 0), r => r.target = chi.transform);
+        Add<rotateAround>(Shape("menuOrbiter", 1, 1, 0, chi), r => r.target = chi.transform);
         GameObject particles = Obj("menuParticles");
         Add<ParticleEmitter>(particles);
         Add<particleMove>(particles);
@@ -179,8 +179,8 @@ public static class Scenes
         ParticleEmitter iceParticles = Add<ParticleEmitter>(Obj("iceParticles", 0, 0.8f, -0.8f));
         Add<iceBlockManager>(cam, m => { (m.model1, m.model2, m.model3, m.model4, m.model5, m.model6, m.model7) = (ice[0], ice[1], ice[2], ice[3], ice[4], ice[5], ice[6]); m.iceParticles2 = iceParticles; });
         GameObject drums = Obj("drumMusic"), normal = Obj("normalMusic");
-        Sound(drums, "drums");
-        Sound(normal, "music");
+        Sound(drums, "drums", true);
+        Sound(normal, "music", true);
         timedGameManager manager = Add<timedGameManager>(cam, g =>
         {
             g.duke = duke;
@@ -240,7 +240,7 @@ public static class Scenes
     {
         GameObject chi = Shape("chi", 0, 1.5f, -3), limit = Shape("chiLimit", 0, 1.5f, -3), piece = Shape("chiPiece", 0, 0, -100), dissipate = Obj("chiDissipate", 0, 1.5f, -3);
         chi.tag = "chiCollider";
-        Sound(chi, "chiGather");
+        Sound(chi, "chiGather", true);
         Add<scaleEffects>(chi);
         Add<Collider>(chi, c => c.isTrigger = true);
         Sound(limit, "chiPulse");

@@ -138,6 +138,7 @@ public class savedData : MonoBehaviour
 			print ("total stars earned are " + totalStars);
 			StartCoroutine("AchievementEarned", "IronMan Level 1");
 			achievementsList[6] = 1;
+			SaveData();
 		}
 
         Application.ExternalCall("kongregate.stats.submit", "TotalScore", totalScore);

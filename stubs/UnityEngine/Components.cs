@@ -9,7 +9,10 @@ namespace UnityEngine
 {
     public class Texture : Object { }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length = 1;
+    }
 
     public class Material : Object
     {
@@ -50,10 +53,14 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1, volume = 1;
-        public bool isPlaying;
+        public bool loop;
+        private float? startedAt;
 
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        /// <summary>Until stopped, or until the clip's length has passed unless it loops.</summary>
+        public bool isPlaying => startedAt != null && clip != null && (loop || Host.time - startedAt < clip.length);
+
+        public void Play() => startedAt = Host.time;
+        public void Stop() => startedAt = null;
         public void PlayOneShot(AudioClip clip) { }
     }
 

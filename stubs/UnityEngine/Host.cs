@@ -143,7 +143,10 @@ namespace UnityEngine
                     if (c is GUIText t && t.enabled) lines.Add("text " + go.name + ": " + t.text);
                     else if (c is GUITexture g && g.enabled) lines.Add("texture " + go.name + " (" + g.texture + ") at " + g.pixelInset);
                     else if (c is Renderer r && r.enabled && go.transform.position.z > -50)
-                        lines.Add("renderer " + go.name + " at " + go.transform.position + " scale " + go.transform.localScale);
+                        lines.Add("renderer " + go.name + " at " + go.transform.position + " scale " + go.transform.localScale + " turned " + go.transform.localEulerAngles);
+                    else if (c is Animation n && n.playing != null) lines.Add("animating " + go.name + " (" + n.playingName + ")");
+                    else if (c is Camera cam && cam.enabled)
+                        lines.Add("camera " + go.name + " at " + go.transform.position + " facing " + go.transform.forward + " field of view " + cam.fieldOfView);
                     else if (c is AudioSource a && a.isPlaying) lines.Add("playing " + go.name + " (" + a.clip + ")");
                 }
             }
