@@ -20,34 +20,46 @@ public static class Program
             string[] w = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
-            switch (w[0])
+            try
             {
-                case "click" when w.Length == 3:
-                    Host.Press(Number(w[1]), Number(w[2]));
-                    Host.Release();
-                    break;
-                case "press" when w.Length == 3:
-                    Host.Press(Number(w[1]), Number(w[2]));
-                    break;
-                case "release":
-                    Host.Release();
-                    break;
-                case "wait" when w.Length == 2:
-                    Host.Wait(Number(w[1]));
-                    break;
-                case "hit" when w.Length == 2:
-                    Host.Hit(w[1]);
-                    break;
-                case "send" when w.Length >= 3:
-                    Host.Send(w[1], w[2], w.Length == 4 ? w[3] : null);
-                    break;
-                case "show":
-                    Console.WriteLine(Host.Screen());
-                    break;
-                default:
-                    Console.WriteLine(Commands);
-                    break;
+                Run(w);
             }
+            catch (FormatException)
+            {
+                Console.WriteLine(Commands);
+            }
+        }
+    }
+
+    private static void Run(string[] w)
+    {
+        switch (w[0])
+        {
+            case "click" when w.Length == 3:
+                Host.Press(Number(w[1]), Number(w[2]));
+                Host.Release();
+                break;
+            case "press" when w.Length == 3:
+                Host.Press(Number(w[1]), Number(w[2]));
+                break;
+            case "release":
+                Host.Release();
+                break;
+            case "wait" when w.Length == 2:
+                Host.Wait(Number(w[1]));
+                break;
+            case "hit" when w.Length == 2:
+                Host.Hit(w[1]);
+                break;
+            case "send" when w.Length >= 3:
+                Host.Send(w[1], w[2], w.Length == 4 ? w[3] : null);
+                break;
+            case "show":
+                Console.WriteLine(Host.Screen());
+                break;
+            default:
+                Console.WriteLine(Commands);
+                break;
         }
     }
 

@@ -16,6 +16,8 @@ static class Game
         Scenes.Register();
         gameManager.score = timedGameManager.score = 0;
         gameManager.paused = timedGameManager.paused = false;
+        (savedData.starsEarnedList, savedData.levelsBellRungList, savedData.achievementsList) = (new int[17], new int[17], new int[9]);
+        savedData.levelsUnlocked = savedData.totalStars = savedData.numOfPowerStrikes = savedData.totalBlocksBroken = 0;
         PlayerPrefs.SetString("starsEarned", stars);
         PlayerPrefs.SetInt("levelsUnlocked", unlocked);
         PlayerPrefs.SetString("levelsBellRung", "10000000000000000");

@@ -120,6 +120,7 @@ public class JobTests
         Game.Gather(1);
         Host.Wait(1);
         Assert.True(Game.Find("armChiLeft").renderer.enabled);
+        Assert.Contains("camera Main Camera at (0.0, 2.3, -6.8) facing (0.0, 0.0, 1.0) field of view 42.5", Game.Screen);
         Host.Wait(1.5f);
         Game.Gather(1);
         Host.Wait(1);
@@ -183,6 +184,7 @@ public class JobTests
         Assert.Contains("text StatsTXT: Power : 0   Serenity : 0   Potential : 3", screen);
         Assert.DoesNotContain("button \"NEXT\"", screen);
         Host.Wait(3);
+        Assert.Equal(0, Game.Find("levelWinGUI").transform.position.x);
         Game.Click(470, 320);
         Host.Frame();
         Assert.Equal(2, Game.Get<gameManager>().lvlNum);
@@ -344,6 +346,7 @@ public class JobTests
         Host.Send("KongregateAPI", "SubmitStats", null);
         Assert.Contains("page: kongregate.stats.submit(\"NameOfStatistic\", 541)", Game.Log.ToString());
         Game.Click(100, 420);
+        Host.Frame();
         Assert.Same(api, Game.Get<KongregateAPI>("KongregateAPI"));
         savedData.totalScore = 1234;
         Game.Find("levelData").SendMessage("SaveData");

@@ -98,7 +98,7 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
-    public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+    public enum WrapMode { Default, Once, Loop, PingPong }
 
     public enum PlayMode { StopSameLayer, StopAll }
 

@@ -68,6 +68,7 @@ public class iTween : MonoBehaviour
         GUITexture overlay = fade.AddComponent<GUITexture>();
         overlay.pixelInset = new Rect(0, 0, Host.ScreenWidth, Host.ScreenHeight);
         overlay.color = new Color(0, 0, 0, 0);
+        overlay.enabled = false;
         return fade;
     }
 
@@ -178,6 +179,7 @@ public class iTween : MonoBehaviour
             case Kind.Fade:
                 GUITexture overlay = (GUITexture)GetComponent(typeof(GUITexture));
                 overlay.color = new Color(0, 0, 0, t.from.x * (1 - p));
+                overlay.enabled = overlay.color.a > 0;
                 break;
         }
     }
