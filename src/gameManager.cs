@@ -42,8 +42,8 @@ public class gameManager : MonoBehaviour {
 	//rewards variables
 	public static Array rewards;
 	/// <summary>
-	/// Statics keep their values between instances of this component, so stats, score and rewards
-	/// are not reset here.
+	/// Statics keep their values between instances of this component; Start sets score and rewards
+	/// afresh for each level, and SetStats sets stats.
 	/// </summary>
 	public static Vector3 stats = new Vector3(1, 1, 1);
 	public GameObject pauseScreenGUI;
@@ -115,6 +115,7 @@ public void Awake(){
 }
 
 public void Start () {
+	score = 0;
 	scoreTxt.text = "0";
 	if (!levelData){
 		print("cant find the game object levelData");

@@ -94,8 +94,8 @@ public class levelSelectGUI : MonoBehaviour
 
 
 	/// <summary>
-	/// Button rectangles are filled by Awake through Main; rows hold five, five, three and three levels,
-	/// stepping 82 pixels across and 79 down.
+	/// Awake fills the button rectangles through Main; rows hold five, five, three and three
+	/// levels, stepping 82 pixels across and 79 down.
 	/// </summary>
 	public virtual void Main ()
 	{

@@ -14,7 +14,6 @@ static class Game
         Host.Reset();
         Host.Out = Log = new StringWriter();
         Scenes.Register();
-        gameManager.score = timedGameManager.score = 0;
         gameManager.paused = timedGameManager.paused = false;
         (savedData.starsEarnedList, savedData.levelsBellRungList, savedData.achievementsList) = (new int[17], new int[17], new int[9]);
         savedData.levelsUnlocked = savedData.totalStars = savedData.numOfPowerStrikes = savedData.totalBlocksBroken = 0;

@@ -187,7 +187,7 @@ public class JobTests
         Assert.Equal(0, Game.Find("levelWinGUI").transform.position.x);
         Game.Click(470, 320);
         Host.Frame();
-        Assert.Equal(2, Game.Get<gameManager>().lvlNum);
+        Assert.Equal((2, 0), (Game.Get<gameManager>().lvlNum, gameManager.score));
         Assert.Empty(Host.Errors);
     }
 
