@@ -67,8 +67,10 @@ namespace UnityEngine
     /// <summary>Plain physics: integrated each fixed step by the host.</summary>
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, force, torque;
-        public bool useGravity = true, detectCollisions = true, freezeRotation, sleeping;
+        public Vector3 velocity, angularVelocity;
+        public bool useGravity = true, detectCollisions = true, freezeRotation;
+        internal Vector3 force, torque;
+        internal bool sleeping;
 
         public void Sleep()
         {
