@@ -36,7 +36,7 @@ public class iTween : MonoBehaviour
     /// oncomplete with oncompletetarget (else the moving object), onupdate.</summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        args = Hash(Flatten(args));
+        args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
         Tween t = Make(Kind.Move, args);
         t.onUpdate = args["onupdate"] as string;
         if (args["path"] is Vector3[] path) t.points = path;
@@ -47,7 +47,7 @@ public class iTween : MonoBehaviour
     /// <summary>Starts at the values given and moves back to where the object is.</summary>
     public static void MoveFrom(GameObject target, Hashtable args)
     {
-        args = Hash(Flatten(args));
+        args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
         Tween t = Make(Kind.Move, args);
         t.to = target.transform.position;
         target.transform.position = Axes(args, t.to);
@@ -76,17 +76,10 @@ public class iTween : MonoBehaviour
     public static void CameraFadeFrom(Hashtable args)
     {
         if (!fade) CameraFadeAdd();
-        args = Hash(Flatten(args));
+        args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
         Tween t = Make(Kind.Fade, args);
         t.from = new Vector3(Convert.ToSingle(args["amount"]), 0, 0);
         Add(fade, t);
-    }
-
-    private static object[] Flatten(Hashtable args)
-    {
-        List<object> list = new List<object>();
-        foreach (DictionaryEntry e in args) { list.Add(e.Key); list.Add(e.Value); }
-        return list.ToArray();
     }
 
     private static Tween Make(Kind kind, Hashtable args) => new Tween
