@@ -187,7 +187,7 @@ public class chiManagerTimed : MonoBehaviour {
 				// Snapping to 3.14 keeps the trough from firing twice in one cycle.
 				chiTime = 3.14f;
 				chiLimitObj.audio.pitch = 0.5f;
-				chiLimitObj.audio.volume = (gameManager.power + additionalPowerSegment) / 3;
+				chiLimitObj.audio.volume = (timedGameManager.power + additionalPowerSegment) / 3;
 				chiLimitObj.audio.Play();
 
 			}
@@ -200,7 +200,7 @@ public class chiManagerTimed : MonoBehaviour {
 			}
 			
 			// This compares the previous frame's chiScale, because chiScale is recomputed below.
-			if (chiScale >= gameManager.limit) {
+			if (chiScale >= timedGameManager.limit) {
 				chiLimitObj.renderer.material = chiLimitMatRed;
 			} else {
 				if (chiLimitObj.renderer.material != chiLimitMatWhite) chiLimitObj.renderer.material = chiLimitMatWhite;

@@ -332,10 +332,10 @@ public void Update () {
 					numOfStrikes += 1;
 					gameStateChanged = false;
 				}
-				// While the window is open, every click in it counts. A click outside the window
+				// Only the first click while the window is open counts. A click outside the window
 				// forfeits the power chop for this strike. RenewLevel restores the chance.
 				if (Input.GetButtonDown("Fire1") && powerChopOpportunity){
-					if (powerChopWindow){
+					if (powerChopWindow && !powerChopAchieved){
 						powerChopAchieved = true;
 						audio.PlayOneShot(powerchopSound);
 						SendMessage("AddPowerChop");
@@ -424,7 +424,7 @@ public void Update () {
 						}
 					}else{
 						//you won the round
-						AddToScore(numOfStrikes * 10000);
+						AddToScore((4 - numOfStrikes) * 10000);
 						
 						// The bonus kick is offered only for a first-strike clear with a power
 						// chop.

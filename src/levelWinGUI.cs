@@ -68,8 +68,14 @@ using System.Collections;
 	
  	    if(GUI.Button(nextRect, "NEXT" ))
  	    {
- 		    // Requests the next level number; no upper bound is checked here.
- 		    levelData.SendMessage("SelectLevel", checked(lvlNum +1) );
+ 		    // After the last level there is no next one, so NEXT goes home.
+ 		    if(lvlNum + 1 < levelData.rewards.Length)
+ 		        levelData.SendMessage("SelectLevel", checked(lvlNum +1) );
+ 		    else
+ 		    {
+ 		        Destroy(levelData.gameObject);
+ 		        Application.LoadLevel("levelSelect");
+ 		    }
  	    }
  	}
  }

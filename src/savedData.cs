@@ -83,6 +83,7 @@ public class savedData : MonoBehaviour
         {
             Debug.Log("NO SAVE GAME DETECTED");
             NewSave();
+            LoadData();
         }
 
     }
@@ -411,7 +412,7 @@ public class savedData : MonoBehaviour
             achievementsList[0] = 1;
             SaveData();
         }
-        if (achievementsList[8] == 0 && numOfBellsRung >= 16)
+        if (achievementsList[7] == 0 && numOfBellsRung >= 16)
         {
             bool cond = true;
             for (int i = 1; i < levelsBellRungList.Length; i++) {

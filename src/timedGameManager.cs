@@ -277,7 +277,7 @@ public class timedGameManager : MonoBehaviour {
 				}
 				//look for tap event for initialization of powerchop
 				if (Input.GetButtonDown("Fire1") && powerChopOpportunity == true) {
-					if (powerChopWindow == true) {
+					if (powerChopWindow == true && powerChopAchieved == false) {
 						powerChopAchieved = true;
 						savedData.numOfPowerStrikes += 1;
 						audio.PlayOneShot(this.powerchopSound);

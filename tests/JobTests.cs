@@ -173,6 +173,7 @@ public class JobTests
         GatherUntil(c => c > 0.3f);
         Host.Wait(5.5f);
         int score = gameManager.score;
+        Assert.InRange(score, 30000, 39999);
         Assert.Equal("03000000000000000", PlayerPrefs.GetString("starsEarned"));
         Assert.Equal(2, PlayerPrefs.GetInt("levelsUnlocked"));
         Assert.Equal(score, PlayerPrefs.GetInt("totalScore"));
@@ -264,6 +265,7 @@ public class JobTests
         GameObject cam = Game.Find("Main Camera");
         cam.SendMessage("SaveData");
         Assert.Equal("000000100", PlayerPrefs.GetString("achievements"));
+        (savedData.levelsBellRungList, savedData.numOfBellsRung) = (Enumerable.Repeat(1, 17).ToArray(), 15);
         for (int twice = 0; twice < 2; twice++)
         {
             foreach (string m in new[] { "BreakTheTable", "BigChopper", "HardHead" }) cam.SendMessage(m);
@@ -272,9 +274,9 @@ public class JobTests
             cam.SendMessage("RungABell", 1);
         }
         Host.Frame();
-        foreach (string name in new[] { "Ring A Bell", "Broken Table", "Big Chopper", "Hard Head", "Power Chopper", "100 Blocks!", "IronMan Level 1" })
+        foreach (string name in new[] { "Ring A Bell", "Broken Table", "Big Chopper", "Hard Head", "Power Chopper", "100 Blocks!", "IronMan Level 1", "Bell Master" })
             Assert.Equal(1, Count("achievement earned function is in fact running " + name));
-        Assert.Equal("111111100", PlayerPrefs.GetString("achievements"));
+        Assert.Equal("111111110", PlayerPrefs.GetString("achievements"));
         Assert.Contains("text achievement: ", Game.Screen);
         Host.Wait(4.1f);
         Assert.DoesNotContain("text achievement: ", Game.Screen);

@@ -93,6 +93,20 @@ public class RuleTests
     }
 
     [Fact]
+    public void TimedChi_LimitRingStaysWhiteBelowTheTimedLimit_NotTheBlocksLimit()
+    {
+        Game.Level(9, stars: "03333333333333333");
+        gameManager.limit = 1.25f;
+        Host.Wait(0.7f);
+        chiManagerTimed chi = Game.Get<chiManagerTimed>();
+        Host.Press(320, 240);
+        for (int i = 0; i < 200 && chi.GetChiPower() < 1.3f; i++) Host.Frame();
+        Host.Frame();
+        Assert.InRange(chi.GetChiPower(), 1.25f, timedGameManager.limit);
+        Assert.Equal("white", Game.Find("chiLimit").renderer.material.name);
+    }
+
+    [Fact]
     public void SaveData_LoadData_NewSave_RoundTrip_SetNewStarsKeepsTheBest()
     {
         Game.Start(1, unlocked: 4, stars: "01200000000000000");
@@ -108,6 +122,10 @@ public class RuleTests
         saved.NewSave();
         saved.LoadData();
         Assert.Equal((1, 0, 1), (savedData.levelsUnlocked, savedData.totalStars, savedData.levelsBellRungList[0]));
+        Host.Reset();
+        savedData.levelsUnlocked = 0;
+        saved.LoadData();
+        Assert.Equal(1, savedData.levelsUnlocked);
     }
 
     [Fact]
