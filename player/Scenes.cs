@@ -193,7 +193,7 @@ public static class Scenes
             (g.levelWinGUI, g.pauseScreenGUI, g.lostGUI) = Screens(cam, pause);
             (g.powerchopSound, g.punchSound, g.winSound, g.looseSound, g.iceHit) = (Art<AudioClip>("powerchop"), Art<AudioClip>("punch"), Art<AudioClip>("win"), Art<AudioClip>("loose"), Art<AudioClip>("iceHit"));
         });
-        Add<bn>(pause, b => { b.gameManager = manager; b.newSkin = Art<GUISkin>("skin"); });
+        Add<timedPauseBtn>(pause, b => { b.gameManager = manager; b.newSkin = Art<GUISkin>("skin"); });
     }
 
     private static void Challenge() => Add<challengePlaceHolderGUI>(Camera(), c => c.backRect = new Rect(20, 420, 100, 40));

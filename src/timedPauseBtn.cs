@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class bn : MonoBehaviour {
+public class timedPauseBtn : MonoBehaviour {
 
 	/// <summary>
 	/// The button sits at the screen's left edge. The manager ignores gather presses within 30 px
