@@ -1,7 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Shows one of seven ice models by hit points. The model in use sits where the block should be,
@@ -112,20 +109,11 @@ public class iceBlockManager : UnityEngine.MonoBehaviour
         // With int arguments Range excludes the maximum, so 2 to 4 particles.
         this.iceParticles2.Emit(UnityEngine.Random.Range(2, 5));
         this.form = formNum;
-        UnityEngine.Vector3 position;
-        position = this.currentModel.transform.position;
-        model.transform.position = position;
-        UnityEngine.Quaternion rotation;
-        rotation = this.currentModel.transform.rotation;
-        model.transform.rotation = rotation;
-        int num;
-        num = -100;
-        UnityEngine.Vector3 vector;
-        vector = this.currentModel.transform.position;
-        float num2;
-        vector.z = num2 = num;
-        UnityEngine.Vector3 vector2;
-        this.currentModel.transform.position = vector2 = vector;
+        model.transform.position = this.currentModel.transform.position;
+        model.transform.rotation = this.currentModel.transform.rotation;
+        UnityEngine.Vector3 parked = this.currentModel.transform.position;
+        parked.z = -100;
+        this.currentModel.transform.position = parked;
         this.currentModel = model;
     }
 

@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -46,98 +44,93 @@ public partial class levelBuilder : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void BuildLevel(string lvl)
     {
-        float num;
-        num = 0.5f;
-        float topH;
-        topH = 0;
-        UnityEngine.GameObject go;
-        UnityEngine.GameObject go2;
+        float blockY = 0.5f;
+        float topH = 0;
+        UnityEngine.GameObject block;
+        UnityEngine.GameObject brokenBlock;
         blockProperties bProperties;
-        UnityScript.Lang.Array arc;
-        arc = new UnityScript.Lang.Array();
+        UnityScript.Lang.Array columnX = new UnityScript.Lang.Array();
         this.StringToLevel(lvl);
         this.gameManager.numOfColumns = levelBuilder.numOfColumns;
         // Column x positions: a single column sits at 0. Otherwise column 0 is at 1.11, column 1
         // at -1.11 and column 2 at 0.
         if (levelBuilder.numOfColumns == 1)
         {
-            arc[0] = 0f;
+            columnX[0] = 0f;
         }
         else
         {
-            arc[0] = 1.11f;
-            arc[1] = -1.11f;
-            arc[2] = 0f;
+            columnX[0] = 1.11f;
+            columnX[1] = -1.11f;
+            columnX[2] = 0f;
         }
         for (int i = 0; i < levelBuilder.numOfColumns; i++)
         {
-            int colNum;
-            colNum = i;
             int x;
-            if (colNum == 0)
+            if (i == 0)
             {
                 x = 0;
                 while (x < levelBuilder.row1.length)
                 {
                     // SetBlockType changes nothing for codes outside 1 to 4, so such a code reuses
                     // the previous block type.
-                    this.SetBlockType(RuntimeServices.UnboxInt32(levelBuilder.row1[x]));
-                    go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockType, new UnityEngine.Vector3(RuntimeServices.UnboxSingle(arc[i]), num, -0.8f), this.blockType.transform.rotation);
-                    go2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockTypeBroken, new UnityEngine.Vector3(RuntimeServices.UnboxSingle(arc[i]), num, this.hiddenZOffset), UnityEngine.Quaternion.identity);
-                    bProperties = (blockProperties)go.GetComponent(typeof(blockProperties));
-                    bProperties.blockBroken = go2;
+                    this.SetBlockType((int)levelBuilder.row1[x]);
+                    block = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockType, new UnityEngine.Vector3((float)columnX[i], blockY, -0.8f), this.blockType.transform.rotation);
+                    brokenBlock = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockTypeBroken, new UnityEngine.Vector3((float)columnX[i], blockY, this.hiddenZOffset), UnityEngine.Quaternion.identity);
+                    bProperties = (blockProperties)block.GetComponent(typeof(blockProperties));
+                    bProperties.blockBroken = brokenBlock;
                     // The visible block goes on the row list in build order, bottom first.
-                    this.gameManager.row1objects.Push(go);
-                    num += this.blockHeight;
+                    this.gameManager.row1objects.Push(block);
+                    blockY += this.blockHeight;
                     ++x;
                 }
                 // topH holds the height just above this column's top block. num resets so the next
                 // column starts at the base again.
-                topH = num;
-                num = 0.5f;
+                topH = blockY;
+                blockY = 0.5f;
             }
             else
             {
-                if (colNum == 1)
+                if (i == 1)
                 {
                     x = 0;
                     while (x < levelBuilder.row2.length)
                     {
-                        this.SetBlockType(RuntimeServices.UnboxInt32(levelBuilder.row2[x]));
-                        go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockType, new UnityEngine.Vector3(RuntimeServices.UnboxSingle(arc[i]), num, -0.8f), this.blockType.transform.rotation);
-                        go2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockTypeBroken, new UnityEngine.Vector3(RuntimeServices.UnboxSingle(arc[i]), num, this.hiddenZOffset), UnityEngine.Quaternion.identity);
-                        bProperties = (blockProperties)go.GetComponent(typeof(blockProperties));
-                        bProperties.blockBroken = go2;
-                        this.gameManager.row2objects.Push(go);
-                        num += this.blockHeight;
+                        this.SetBlockType((int)levelBuilder.row2[x]);
+                        block = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockType, new UnityEngine.Vector3((float)columnX[i], blockY, -0.8f), this.blockType.transform.rotation);
+                        brokenBlock = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockTypeBroken, new UnityEngine.Vector3((float)columnX[i], blockY, this.hiddenZOffset), UnityEngine.Quaternion.identity);
+                        bProperties = (blockProperties)block.GetComponent(typeof(blockProperties));
+                        bProperties.blockBroken = brokenBlock;
+                        this.gameManager.row2objects.Push(block);
+                        blockY += this.blockHeight;
                         ++x;
                     }
                     // topH keeps the height of the tallest column.
-                    if (num > topH)
+                    if (blockY > topH)
                     {
-                        topH = num;
+                        topH = blockY;
                     }
-                    num = 0.5f;
+                    blockY = 0.5f;
                 }
                 else
                 {
-                    if (colNum == 2)
+                    if (i == 2)
                     {
                         x = 0;
                         while (x < levelBuilder.row3.length)
                         {
-                            this.SetBlockType(RuntimeServices.UnboxInt32(levelBuilder.row3[x]));
-                            go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockType, new UnityEngine.Vector3(RuntimeServices.UnboxSingle(arc[i]), num, -0.8f), this.blockType.transform.rotation);
-                            go2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockTypeBroken, new UnityEngine.Vector3(RuntimeServices.UnboxSingle(arc[i]), num, this.hiddenZOffset), UnityEngine.Quaternion.identity);
-                            bProperties = (blockProperties)go.GetComponent(typeof(blockProperties));
-                            bProperties.blockBroken = go2;
-                            this.gameManager.row3objects.Push(go);
-                            num += this.blockHeight;
+                            this.SetBlockType((int)levelBuilder.row3[x]);
+                            block = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockType, new UnityEngine.Vector3((float)columnX[i], blockY, -0.8f), this.blockType.transform.rotation);
+                            brokenBlock = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.blockTypeBroken, new UnityEngine.Vector3((float)columnX[i], blockY, this.hiddenZOffset), UnityEngine.Quaternion.identity);
+                            bProperties = (blockProperties)block.GetComponent(typeof(blockProperties));
+                            bProperties.blockBroken = brokenBlock;
+                            this.gameManager.row3objects.Push(block);
+                            blockY += this.blockHeight;
                             ++x;
                         }
-                        if (num > topH)
+                        if (blockY > topH)
                         {
-                            topH = num;
+                            topH = blockY;
                         }
                     }
                 }
@@ -147,34 +140,24 @@ public partial class levelBuilder : UnityEngine.MonoBehaviour
         // blocks give 0.5 + 5 × 0.15 = 1.25, so the hero's y becomes 0.2.
         if (topH > 1.1f)
         {
-            float p_y;
-            p_y = topH - 1.05f;
-            UnityEngine.Vector3 p_0;
-            UnityEngine.Vector3 vector;
-            vector = this.duke.transform.position;
-            float y;
-            vector.y = y = p_y;
-            this.duke.transform.position = p_0 = vector;
+            UnityEngine.Vector3 dukePosition = this.duke.transform.position;
+            dukePosition.y = topH - 1.05f;
+            this.duke.transform.position = dukePosition;
             this.platform.SetActiveRecursively(true);
             // The platform copies the hero's position, then moves 0.16 further along z.
             this.platform.transform.position = this.duke.transform.position;
-            float num2;
-            num2 = this.platform.transform.position.z + 0.16f;
-            UnityEngine.Vector3 p_02;
-            UnityEngine.Vector3 vector2;
-            vector2 = this.platform.transform.position;
-            float z;
-            vector2.z = z = num2;
-            this.platform.transform.position = p_02 = vector2;
+            UnityEngine.Vector3 platformPosition = this.platform.transform.position;
+            platformPosition.z += 0.16f;
+            this.platform.transform.position = platformPosition;
         }
     }
 
     /// <summary>
     /// Codes: 1 wood, 2 ice, 3 cement, 4 steel.
     /// </summary>
-    public virtual void SetBlockType(int str)
+    public virtual void SetBlockType(int code)
     {
-        switch (str)
+        switch (code)
         {
             case 1:
             {

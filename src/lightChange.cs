@@ -38,19 +38,9 @@ public class lightChange : UnityEngine.MonoBehaviour
         if (this.changeToEffect)
         {
             this.blueLight.enabled = true;
-            UnityEngine.Vector3 eulerAngles;
-            eulerAngles = this.blueLight.transform.localEulerAngles;
-            UnityEngine.Vector3 vector;
             // t is timeCount / durationOfChange, and Lerp clamps t to 1. For example, with 3 s and
             // 1.5 s passed, t = 0.5: sun 0.175, blue light 0.5, tilt -40 on x.
-            vector = UnityEngine.Vector3.Lerp(this.bStartRot, this.bEndRot, this.timeCount / this.durationOfChange);
-            float x;
-            eulerAngles.x = x = vector.x;
-            float y;
-            eulerAngles.y = y = vector.y;
-            float z;
-            eulerAngles.z = z = vector.z;
-            this.blueLight.transform.localEulerAngles = eulerAngles;
+            this.blueLight.transform.localEulerAngles = UnityEngine.Vector3.Lerp(this.bStartRot, this.bEndRot, this.timeCount / this.durationOfChange);
             this.sunLight.intensity = UnityEngine.Mathf.Lerp(0.35f, 0, this.timeCount / this.durationOfChange);
             this.blueLight.intensity = UnityEngine.Mathf.Lerp(0, 1, this.timeCount / this.durationOfChange);
             UnityEngine.RenderSettings.ambientLight = UnityEngine.Color.Lerp(this.ambientColor, this.ambientEffect, this.timeCount / this.durationOfChange);
@@ -73,17 +63,7 @@ public class lightChange : UnityEngine.MonoBehaviour
         }
         if (this.changeToNormal)
         {
-            UnityEngine.Vector3 eulerAngles2;
-            eulerAngles2 = this.blueLight.transform.localEulerAngles;
-            UnityEngine.Vector3 vector2;
-            vector2 = UnityEngine.Vector3.Lerp(this.bEndRot, this.bStartRot, this.timeCount / this.durationOfChange);
-            float x2;
-            eulerAngles2.x = x2 = vector2.x;
-            float y2;
-            eulerAngles2.y = y2 = vector2.y;
-            float z2;
-            eulerAngles2.z = z2 = vector2.z;
-            this.blueLight.transform.localEulerAngles = eulerAngles2;
+            this.blueLight.transform.localEulerAngles = UnityEngine.Vector3.Lerp(this.bEndRot, this.bStartRot, this.timeCount / this.durationOfChange);
             this.sunLight.intensity = UnityEngine.Mathf.Lerp(0, 0.35f, this.timeCount / this.durationOfChange);
             this.blueLight.intensity = UnityEngine.Mathf.Lerp(1, 0, this.timeCount / this.durationOfChange);
             UnityEngine.RenderSettings.ambientLight = UnityEngine.Color.Lerp(this.ambientEffect, this.ambientColor, this.timeCount / this.durationOfChange);

@@ -1,8 +1,6 @@
 // A stand-in for the UnityScript runtime (UnityScript.Lang and Boo.Lang): only the members the scripts call.
-using System;
 using System.Collections;
 using System.Globalization;
-using System.Reflection;
 
 namespace UnityScript.Lang
 {
@@ -48,30 +46,11 @@ namespace UnityScript.Lang
     {
         public static int parseInt(string value) => int.Parse(value, CultureInfo.InvariantCulture);
     }
-
-    public static class UnityRuntimeServices
-    {
-        /// <summary>Calls the named method on target by reflection, as a dynamic call in a script does.</summary>
-        public static object Invoke(object target, string name, object[] args, Type scriptBaseType) =>
-            target.GetType().InvokeMember(name, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, target, args);
-    }
 }
 
 namespace Boo.Lang
 {
     public class List<T> : System.Collections.Generic.List<T>
     {
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string left, object right) => left + Convert.ToString(right, CultureInfo.InvariantCulture);
-
-        public static int UnboxInt32(object value) => Convert.ToInt32(value, CultureInfo.InvariantCulture);
-
-        public static float UnboxSingle(object value) => Convert.ToSingle(value, CultureInfo.InvariantCulture);
     }
 }
