@@ -162,8 +162,6 @@ public void Pause(){
 
 public void Update () {
 
-	bool t = true;
-
 	if (!paused){
 		
 		switch (gameState){
@@ -428,7 +426,7 @@ public void Update () {
 						
 						// The bonus kick is offered only for a first-strike clear with a power
 						// chop.
-						if (numOfStrikes == 1 && powerChopAchieved == t){
+						if (numOfStrikes == 1 && powerChopAchieved){
 							print("you have activated a special shot");
 							//do the extra mojo, then you win!
 							gameState = GameState.pieceKick;
@@ -486,8 +484,7 @@ public void Update () {
 					
 					// 4 - numOfStrikes gives the stars. 1 strike gives 3 stars, and 3 strikes give
 					// 1 star.
-					Vector2 scoreStart = new Vector2(lvlNum, 4 - numOfStrikes);
-					SendMessage("SetNewStars", scoreStart);
+					SendMessage("SetNewStars", new Vector2(lvlNum, 4 - numOfStrikes));
 
 					SendMessage("AddScore", score);
 					
@@ -637,7 +634,7 @@ public bool AnalyzeBoard(){
 }
 
 public Array CalcStrike(Array curRow, float chiPower){
-	float temp = chiPower;
+	float force = chiPower;
 	GameObject curObj = null;
 	blockProperties curObjAtt = null;
 	
@@ -645,7 +642,7 @@ public Array CalcStrike(Array curRow, float chiPower){
 	
 	// A power chop scales the whole column's force once, before any block absorbs it. For example,
 	// 1.2 chi with the 1.5 multiplier becomes 1.8.
-	if (powerChopAchieved) temp *= powerChopMultiplier;
+	if (powerChopAchieved) force *= powerChopMultiplier;
 
 	
 	for (int q = curRow.length - 1; q >= 0; q--){
@@ -654,10 +651,10 @@ public Array CalcStrike(Array curRow, float chiPower){
 
 		// Blocks over explodeThresh break without adding score. Only blocks between breakThresh
 		// and explodeThresh add breakThresh * 100.
-		if (temp >= curObjAtt.explodeThresh) {
+		if (force >= curObjAtt.explodeThresh) {
 			numToRemove++;
 			SendMessage("InitBreak", curObj);
-		} else if(temp >= curObjAtt.breakThresh) {
+		} else if(force >= curObjAtt.breakThresh) {
 			numToRemove++;
 			SendMessage("InitBreak", curObj);
 			AddToScore((int)(curObjAtt.breakThresh * 100));
@@ -666,7 +663,7 @@ public Array CalcStrike(Array curRow, float chiPower){
 		}
 		// Each broken block dulls the force by its forceDull, whether or not it broke, so deep
 		// stacks need more chi.
-		temp -= curObjAtt.forceDull;
+		force -= curObjAtt.forceDull;
 		
 	}
 	// Only the broken blocks are removed. They are the last numToRemove elements because the loop
@@ -675,13 +672,13 @@ public Array CalcStrike(Array curRow, float chiPower){
 
 	
 	// Clearing a column pays 5000 plus 1000 per unit of leftover force. For example, 0.4 left
-	// gives 5400. If more force is lost than remains, temp can go negative and lower the bonus.
+	// gives 5400. If more force is lost than remains, force can go negative and lower the bonus.
 	if (curRow.length == 0){
 		//add a bonus for cleaning a row, overflow force should also add to bonus
 
-		AddToScore((int)(temp * 1000 + 5000));
+		AddToScore((int)(force * 1000 + 5000));
 		// Only the largest leftover across all columns is kept. BreakTable needs it to be above 3.
-		if (temp > remainingStrikeForce) remainingStrikeForce = temp;
+		if (force > remainingStrikeForce) remainingStrikeForce = force;
 	}
 	
 	return curRow;
@@ -689,12 +686,10 @@ public Array CalcStrike(Array curRow, float chiPower){
 
 public void SpawnLevelWinGUI(){
 	levelWinGUI.SetActiveRecursively(true);
-	int xPos = 1;
+	Vector3 winGUIPosition = levelWinGUI.transform.position;
+	winGUIPosition.x = 1;
 	
-	Vector3 starPos = levelWinGUI.transform.position;
-	starPos.x = xPos;
-	
-	levelWinGUI.transform.position = starPos;
+	levelWinGUI.transform.position = winGUIPosition;
 	
 	levelWinGUI.SendMessage("SetRewards", rewards[lvlNum]);
 	levelWinGUI.SendMessage("SetStarsEarned", 4 - numOfStrikes);
@@ -715,22 +710,22 @@ public void SpawnLevelWinGUI(){
 /// 1, 2 and 3 stars. For example, (1,1,2,3) with 2 stars adds 2 to stats.x.
 /// </summary>
 public void UpdateStats(){
-	int result = 4 - numOfStrikes;
-	Vector4 temp = (Vector4)rewards[lvlNum];
-	if (temp.x == 1){
-		if (result == 1) stats.x += temp.y;
-		else if (result == 2) stats.x += temp.z;
-		else if (result == 3) stats.x += temp.w;
+	int starsEarned = 4 - numOfStrikes;
+	Vector4 levelReward = (Vector4)rewards[lvlNum];
+	if (levelReward.x == 1){
+		if (starsEarned == 1) stats.x += levelReward.y;
+		else if (starsEarned == 2) stats.x += levelReward.z;
+		else if (starsEarned == 3) stats.x += levelReward.w;
 	}
-	else if (temp.x == 2){
-		if (result == 1) stats.y += temp.y;
-		else if (result == 2) stats.y += temp.z;
-		else if (result == 3) stats.y += temp.w;
+	else if (levelReward.x == 2){
+		if (starsEarned == 1) stats.y += levelReward.y;
+		else if (starsEarned == 2) stats.y += levelReward.z;
+		else if (starsEarned == 3) stats.y += levelReward.w;
 	}
-	else if (temp.x == 3){
-		if (result == 1) stats.z += temp.y;
-		else if (result == 2) stats.z += temp.z;
-		else if (result == 3) stats.z += temp.w;
+	else if (levelReward.x == 3){
+		if (starsEarned == 1) stats.z += levelReward.y;
+		else if (starsEarned == 2) stats.z += levelReward.z;
+		else if (starsEarned == 3) stats.z += levelReward.w;
 	}
 }
 
@@ -766,21 +761,20 @@ public IEnumerator PlayAnimationDelay(string nextAnimation, float timer, GameSta
 /// <summary>
 /// WaitForSeconds uses scaled time, so pausing with timeScale 0 also holds pending state changes.
 /// </summary>
-public IEnumerator ChangeState(GameState gm, float timer, bool wait){
+public IEnumerator ChangeState(GameState newState, float timer, bool wait){
 
 	if (wait) gameState = GameState.wait;
 	
 	yield return new WaitForSeconds(timer);
 	gameStateChanged = true;
-	gameState = gm;
+	gameState = newState;
 	
 }
 
 public void MoveDukeX(float newX){
 	print("moving duke to " + newX);
 	
-	float dir;
-	dir = newX - duke.transform.position.x;
+	float dir = newX - duke.transform.position.x;
 	Vector3 endPos = duke.transform.position;
 	endPos.x = newX;
 	

@@ -71,7 +71,7 @@ public class timedGameManager : MonoBehaviour {
 	/// <summary>
 	/// UpdateStats adds rewards onto these counts.
 	/// </summary>
-	public static Vector3 stats = new Vector3(1,1,1); //X = power upgrades, y = limit upgrades, z = serenity upgrades
+	public static Vector3 stats = new Vector3(1,1,1); //X = power upgrades, y = serenity upgrades, z = limit upgrades
 	
 	
 	/********************************/
@@ -115,9 +115,9 @@ public class timedGameManager : MonoBehaviour {
 		chiManager = GetComponent("chiManagerTimed") as chiManagerTimed ;
 
 		savedData = GetComponent("savedData") as savedData;
-		var levelData = GameObject.Find("levelData");
-		if (levelData != null)
-			this.levelData = levelData.GetComponent("levelData") as global::levelData;
+		GameObject levelDataObj = GameObject.Find("levelData");
+		if (levelDataObj != null)
+			this.levelData = levelDataObj.GetComponent("levelData") as levelData;
 		
 	}
 
@@ -345,8 +345,7 @@ public class timedGameManager : MonoBehaviour {
 					gameStateChanged = false;
 					//ANIMATION
 					StartCoroutine(PlayAnimationDelay("bow",1, TimedGameState.wait, true));
-					Vector2 newStarSpot = new Vector2(lvlNum, 3);
-					SendMessage("SetNewStars", newStarSpot);
+					SendMessage("SetNewStars", new Vector2(lvlNum, 3));
 					SendMessage("AddScore", score);
 					
 					Debug.Log("lvlNum is " + lvlNum + "    savedData.levelsUnlocked = " + savedData.levelsUnlocked);
@@ -396,9 +395,8 @@ public class timedGameManager : MonoBehaviour {
 	public void SpawnLevelWinGUI() {
 								levelWinGUI.SetActiveRecursively(true);
 					
-								int xVal = 1;
 									Vector3 winGUIPosition = levelWinGUI.transform.position;
-									winGUIPosition.x = xVal;
+									winGUIPosition.x = 1;
 									levelWinGUI.transform.position = winGUIPosition;
 									levelWinGUI.SendMessage("SetRewards", rewards[lvlNum]);
 									// Stars are 4 minus strikes: one strike gives 3 stars, and
@@ -406,8 +404,6 @@ public class timedGameManager : MonoBehaviour {
 									levelWinGUI.SendMessage("SetStarsEarned", 4 - numOfStrikes);
 							
 									levelWinGUI.SendMessage("SetTotalScore", savedData.totalScore);
-									levelWinGUI.SendMessage("SetLevel", ("1:" + lvlNum));
-							
 									levelWinGUI.SendMessage("SetLevel", ("1:" + lvlNum));
 							
 									// This must run before SetStats so the screen shows the new
@@ -431,8 +427,8 @@ public class timedGameManager : MonoBehaviour {
 		int starsEarned = 4 - numOfStrikes;
 		
 		Vector4 levelReward = (Vector4)rewards[lvlNum];
-						// In the reward Vector4, x selects the stat (1 power, 2 limit, 3
-						// serenity), and y, z, w hold the gains for 1, 2 and 3 stars.
+						// In the reward Vector4, x selects the stat (1 power, 2 serenity, 3
+						// limit), and y, z, w hold the gains for 1, 2 and 3 stars.
 						float statType = levelReward.x;
 						
 						if (statType == 1) {
@@ -495,12 +491,12 @@ public class timedGameManager : MonoBehaviour {
 	}
 	
 	//NOT ANIMATION, TIMED EVENTS:
-	public IEnumerator ChangeState(TimedGameState gm, float timer, bool wait) {
+	public IEnumerator ChangeState(TimedGameState newState, float timer, bool wait) {
 		if (wait == true) gameState = TimedGameState.wait;
 		yield return new WaitForSeconds(timer);
 		
 		gameStateChanged = true;
-		gameState = gm;
+		gameState = newState;
 		
 	}
 	
