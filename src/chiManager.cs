@@ -48,9 +48,7 @@ public class chiManager : MonoBehaviour
 	public chiManager()
 	{
 		vel = 1;
-		float f1 = 0.5f;
-		// Casting 0.5 to int yields 0.
-		chiScaleModifier = (int) f1;
+		chiScaleModifier = 0;
 		gather = true;
 		activePieces = new UnityScript.Lang.Array();
 		baseSpeed = 8f;
@@ -114,8 +112,7 @@ public class chiManager : MonoBehaviour
 		chiObj.audio.Stop();
 		
 		foreach(Transform p in pieces){
-			Vector3 vec = Vector3.zero;
-			p.rigidbody.velocity = vec;
+			p.rigidbody.velocity = Vector3.zero;
 			p.SendMessage("InitScaleOut");
 		}
 	}
@@ -132,8 +129,7 @@ public class chiManager : MonoBehaviour
 		p.rigidbody.detectCollisions = false;
 		additionalSpeed += 0.2f;
 		additionalPower += gameManager.chiPiecePowerAmt;
-		Vector3 _vec = Vector3.zero;
-		p.rigidbody.velocity = _vec;
+		p.rigidbody.velocity = Vector3.zero;
 		// Once the piece is removed from the active list the coroutine ends, so the one-second
 		// park below runs only for pieces that were not active.
 		for(int i = 0; i < activePieces.length; i++){
@@ -144,9 +140,9 @@ public class chiManager : MonoBehaviour
 		}
 		yield return new WaitForSeconds(1);
 		
-		Vector3 _pos = p.transform.position;
-		_pos.z = -100;
-		p.transform.position = _pos;
+		Vector3 parked = p.transform.position;
+		parked.z = -100;
+		p.transform.position = parked;
 	}
 
 	public virtual IEnumerator ChiDissipate ()
@@ -223,15 +219,7 @@ public class chiManager : MonoBehaviour
 			// For example, at the peak with 0.3 extra power, chiScale is 1 * 0.8 = 0.8.
 			chiScale = chiPercent * (0.5f + additionalPowerSegment);
 
-			Vector3 _localScale = this.chiObj.transform.localScale;
-			_localScale.z = chiScale;
-			this.chiObj.transform.localScale = _localScale;
-			Vector3 _localScale1 = this.chiObj.transform.localScale;
-			_localScale1.y = chiScale;
-			this.chiObj.transform.localScale = _localScale1;
-			Vector3 _localScale2 = this.chiObj.transform.localScale;
-			_localScale2.x = chiScale;
-			this.chiObj.transform.localScale = _localScale2;
+			this.chiObj.transform.localScale = new Vector3(chiScale, chiScale, chiScale);
 			
 			// The ring turns red while the pulse is at or above the limit and goes back to white
 			// below it.

@@ -13,10 +13,10 @@ public class destroyBlock : MonoBehaviour
 		bprop = block.GetComponent(typeof(blockProperties)) as blockProperties;
 		blockBroken = bprop.blockBroken;
 		blockBroken.SendMessage("Break", block.transform.position);
-		Vector3 _position = block.transform.position;
+		Vector3 hidden = block.transform.position;
 		// The intact block is hidden by moving it 100 units back on z rather than destroying it.
-		_position.z = block.transform.position.z - 100;
-		block.transform.position = _position;
+		hidden.z = block.transform.position.z - 100;
+		block.transform.position = hidden;
 	}
 
 	public virtual void Main()

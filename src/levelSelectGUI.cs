@@ -56,7 +56,7 @@ public class levelSelectGUI : MonoBehaviour
 				    LoadALevel(lvl);
 			    }
 			}
-			checked{ lvl += 1 ;}
+			lvl += 1 ;
 		}
 		
 		
@@ -87,9 +87,9 @@ public class levelSelectGUI : MonoBehaviour
 
 
 
-    public virtual void LoadALevel (int u)
+    public virtual void LoadALevel (int level)
     {
-        levelData.SendMessage("SelectLevel", u);
+        levelData.SendMessage("SelectLevel", level);
     }
 
 

@@ -70,7 +70,7 @@ using System.Collections;
  	    {
  		    // After the last level there is no next one, so NEXT goes home.
  		    if(lvlNum + 1 < levelData.rewards.Length)
- 		        levelData.SendMessage("SelectLevel", checked(lvlNum +1) );
+ 		        levelData.SendMessage("SelectLevel", lvlNum + 1 );
  		    else
  		    {
  		        Destroy(levelData.gameObject);
@@ -86,68 +86,55 @@ using System.Collections;
  /// shadows on rows one and three and the highlight on row two. Values outside one to three change
  /// nothing.
  /// </summary>
- public virtual void SetStarsEarned (int amt )
+ public virtual void SetStarsEarned (int stars )
  {
- 	int stars = amt;
  	if((stars == 1))
  	{
- 		int curpos ;
  		Rect r ;
- 		curpos = star2Y ;
  		r =  shadow1.pixelInset;
- 		r.y = curpos;
+ 		r.y = star2Y;
  		shadow1.pixelInset = r;
  		
  		
- 		curpos = star3Y;
  		r =  shadow2.pixelInset;
- 		r.y = curpos;
+ 		r.y = star3Y;
  		shadow2.pixelInset = r;
  		
- 		curpos = star1Y ;
  		r =  highlight.pixelInset;
- 		r.y = curpos;
+ 		r.y = star1Y;
  		highlight.pixelInset = r;
  	}
  	else if((stars == 2))
  	{
 
- 		int curpos ;
  		Rect r ;
- 		curpos = star1Y ;
  		r = shadow1.pixelInset;
- 		r.y = curpos;
+ 		r.y = star1Y;
  		shadow1.pixelInset = r;
  		
  		
- 		curpos = star3Y ;
  		r =  shadow2.pixelInset ;
- 		r.y = curpos;
+ 		r.y = star3Y;
  		shadow2.pixelInset = r;
  		
- 		curpos = star2Y ;
  		r =  highlight.pixelInset;
- 		r.y = curpos;
+ 		r.y = star2Y;
  		highlight.pixelInset = r;
  	}
  	else if((stars == 3))
  	{
- 	    int curpos ;
  		Rect r ;
- 		curpos = star1Y ;
  		r =  shadow1.pixelInset;
- 		r.y = curpos;
+ 		r.y = star1Y;
  		shadow1.pixelInset = r;
  		
  		
- 		curpos= star2Y ;
  		r =  shadow2.pixelInset;
- 		r.y = curpos;
+ 		r.y = star2Y;
  		shadow2.pixelInset = r;
  		
- 		curpos = star3Y;
  		r =  highlight.pixelInset;
- 		r.y = curpos;
+ 		r.y = star3Y;
  		highlight.pixelInset = r;
  	}
  }
