@@ -4,10 +4,6 @@ using System.Collections;
 [Serializable]
 public class powerStrike : UnityEngine.MonoBehaviour
 {
-    public powerStrike()
-    {
-    }
-
     public virtual void Start()
     {
         this.renderer.enabled = false;

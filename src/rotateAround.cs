@@ -5,10 +5,6 @@ public class rotateAround : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Transform target;
 
-    public rotateAround()
-    {
-    }
-
     public virtual void Update()
     {
         // Turns 200 degrees per second around target on the world z axis. target must be assigned.

@@ -31,7 +31,6 @@ public class savedData : MonoBehaviour
     {
         GameObject lvlData = GameObject.Find("levelData");
         levelData = (levelData)lvlData.GetComponent("levelData");
-        return;
 
     }
     public virtual void LoadData()
@@ -199,13 +198,12 @@ public class savedData : MonoBehaviour
             Vector4[] rwdList = levelData.rewards;
             string starStr;
             int addVar;   
-            float a = 0;
-            float b = 0;
-            float c = 0;
+            float power = 0;
+            float serenity = 0;
+            float potential = 0;
             for (int i = 1; i < savedData.levelsUnlocked; i++)
             {
-                starStr = string.Empty;
-                starStr = starStr + starsEarned[i];
+                starStr = starsEarned[i] + string.Empty;
                 float type = rwdList[i].x;
                 if (type == 1)
                 {
@@ -227,7 +225,7 @@ public class savedData : MonoBehaviour
                         Debug.Log ("you havent earned stars on level " +i);
                         addVar = 0;
                     }
-                    a += addVar;
+                    power += addVar;
                 }
                 else if (type == 2)
                 {
@@ -250,7 +248,7 @@ public class savedData : MonoBehaviour
                         Debug.Log("you havent earned stars on level " + i);
                         addVar = 0;
                     }
-                    b += addVar;
+                    serenity += addVar;
                 }
                 else if (type == 3)
                 {
@@ -273,24 +271,24 @@ public class savedData : MonoBehaviour
                         Debug.Log("you havent earned stars on level " + i);
                         addVar = 0;
                     }
-                    c += addVar;
+                    potential += addVar;
                 }
             }
             if (levelData.lvlNum != 9)
             {
-                gameManager.stats = new Vector3(a, b, c);
-                gameManager.power = a / 10;
-                gameManager.serenity = (b / 5) + 1;
-                gameManager.limit = (c / 10) + 1.25f;
+                gameManager.stats = new Vector3(power, serenity, potential);
+                gameManager.power = power / 10;
+                gameManager.serenity = (serenity / 5) + 1;
+                gameManager.limit = (potential / 10) + 1.25f;
                 print("your save data shows you have earned Power + " + gameManager.power + "   Serenity + " + gameManager.serenity + "   Potential + " + gameManager.limit);
             }
            
             else
             {
-                timedGameManager.stats = new Vector3(a, b, c);
-                timedGameManager.power = a / 10;
-                timedGameManager.serenity = (b / 5) + 1;
-                timedGameManager.limit = (c / 10) + 1.25f;
+                timedGameManager.stats = new Vector3(power, serenity, potential);
+                timedGameManager.power = power / 10;
+                timedGameManager.serenity = (serenity / 5) + 1;
+                timedGameManager.limit = (potential / 10) + 1.25f;
                 print("your save data shows you have earned Power + " + timedGameManager.power + "   Serenity + " + timedGameManager.serenity + "   Potential + " + timedGameManager.limit);
             }
         }
@@ -303,13 +301,12 @@ public class savedData : MonoBehaviour
         Vector4[] rwdList = levelData.rewards;
         string starStr;
         int addVar;
-        int a = 0;
-        int b = 0;
-        int c = 0;
+        int power = 0;
+        int serenity = 0;
+        int potential = 0;
         for (int i = 1; i < savedData.levelsUnlocked; i++)
         {
-            starStr = string.Empty;
-            starStr = starStr + starsEarned[i];
+            starStr = starsEarned[i] + string.Empty;
             float type = rwdList[i].x;
             if (type == 1)
             {
@@ -332,7 +329,7 @@ public class savedData : MonoBehaviour
                     Debug.Log("you havent earned stars on level " + i);
                     addVar = 0;
                 }
-                a += addVar;
+                power += addVar;
             }
             else if (type == 2)
             {
@@ -355,7 +352,7 @@ public class savedData : MonoBehaviour
                     Debug.Log("you havent earned stars on level " + i);
                     addVar = 0;
                 }
-                b += addVar;
+                serenity += addVar;
             }
             else if (type == 3)
             {
@@ -378,11 +375,11 @@ public class savedData : MonoBehaviour
                     Debug.Log("you havent earned stars on level " + i);
                     addVar = 0;
                 }
-                c += addVar;
+                potential += addVar;
             }
         }
-        print("your save data shows you have earned Power + " + a + "   Serenity + " + b + "   Potential + " + c);
-		tStats = new Vector3(a, b, c);
+        print("your save data shows you have earned Power + " + power + "   Serenity + " + serenity + "   Potential + " + potential);
+		tStats = new Vector3(power, serenity, potential);
     }
     
 
@@ -414,15 +411,15 @@ public class savedData : MonoBehaviour
         }
         if (achievementsList[7] == 0 && numOfBellsRung >= 16)
         {
-            bool cond = true;
+            bool allRung = true;
             for (int i = 1; i < levelsBellRungList.Length; i++) {
                 if (levelsBellRungList[i] == 0)
                 {
-                    cond = false;
+                    allRung = false;
                     break;
                 }
             }
-            if (cond == true)
+            if (allRung == true)
             {
                 Debug.Log("BELLMASTER!!");
 				StartCoroutine("AchievementEarned", "Bell Master");

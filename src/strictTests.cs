@@ -32,8 +32,8 @@ public class strictTests : MonoBehaviour {
 	/// Prints each element, whatever its type.
 	/// </summary>
 	public void DynamicTest(UnityScript.Lang.Array ar) {
-	for (int everything = 0; everything < ar.length; ++everything) {
-		print(ar[everything]);
+	for (int i = 0; i < ar.length; ++i) {
+		print(ar[i]);
 	}
 	}
 }

@@ -19,10 +19,7 @@ public class timedCamScript : MonoBehaviour
 		par.Add("looptype" ,"pingpong" ) ;
 		
 		
-		GameObject obj = gameObject ;
-		
-		
-		iTween.MoveTo(obj , par ) ;
+		iTween.MoveTo(gameObject , par ) ;
 	}
 	
 	
