@@ -10,8 +10,7 @@ public partial class levelBuilder
     /// </summary>
     public virtual void StringToLevel(string lvl)
     {
-        string[] parts;
-        parts = lvl.Split('|');
+        string[] parts = lvl.Split('|');
         levelBuilder.setting = parts[0];
         levelBuilder.rewardStat = int.Parse(parts[1]);
         levelBuilder.numOfColumns = int.Parse(parts[2]);
@@ -22,8 +21,7 @@ public partial class levelBuilder
 
     public virtual UnityScript.Lang.Array StringToRow(string codes)
     {
-        UnityScript.Lang.Array row;
-        row = new UnityScript.Lang.Array();
+        UnityScript.Lang.Array row = new UnityScript.Lang.Array();
         foreach (string code in codes.Split(','))
         {
             if (code != string.Empty)
